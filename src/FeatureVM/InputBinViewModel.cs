@@ -5,7 +5,7 @@ using ZalroRia.FENRARIXTuringMedias.FENRARIXTuringEnums;
 using HostPreview.AppServices;
 using HostPreview.AppServices.Localization;
 using HostPreview.AppServices.Log;
-using HostPreview.Model.FeatureOptionDictionary;
+using static HostPreview.Model.FeatureOptionDictionary;
 using HostPreview.ViewModel.FeatureVM.Interfaces;
 using HostPreview.ViewModel.Helpers;
 using HostPreview.ViewModel.Helpers.FeatureHelpers;

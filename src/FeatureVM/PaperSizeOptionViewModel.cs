@@ -2,7 +2,7 @@ using ZalroRia.FENRARIXTuringMedias.FENRARIXTuringEnums;
 using HostPreview.AppServices;
 using HostPreview.AppServices.Exception;
 using HostPreview.AppServices.Localization;
-using HostPreview.Model.FeatureOptionDictionary;
+using static HostPreview.Model.FeatureOptionDictionary;
 using HostPreview.ViewModel.FeatureVM.Interfaces;
 using System;
 

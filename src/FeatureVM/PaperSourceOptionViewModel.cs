@@ -8,7 +8,7 @@ using HostPreview.AppServices;
 using HostPreview.AppServices.Exception;
 using HostPreview.AppServices.Localization;
 using HostPreview.AppServices.Log;
-using HostPreview.Model.FeatureOptionDictionary;
+using static HostPreview.Model.FeatureOptionDictionary;
 using HostPreview.ViewModel.FeatureVM.Interfaces;
 using HostPreview.ViewModel.Helpers;
 using HostPreview.ViewModel.Helpers.Preview;

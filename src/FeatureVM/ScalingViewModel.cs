@@ -7,7 +7,7 @@ namespace HostPreview.ViewModel.FeatureVM
     using HostPreview.AppServices.Localization;
     using HostPreview.Common;
     using Helpers;
-    using ZalroRia.FENRARIXTuringMedias;
+    using FENRARIXTuringEnums = ZalroRia.FENRARIXTuringMedias.FENRARIXTuringEnums;
     using System;
     using System.Collections.ObjectModel;
     using System.ComponentModel;

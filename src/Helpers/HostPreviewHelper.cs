@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.InteropServices;
 using ZalroRia.FENRARIXMediaTypes;
-using ZalroRia.FENRARIXTuringMedias;
+using ZalroRia.FENRARIXTuringMedias.FENRARIXTuringEnums;
 using HostPreview.AppServices;
 using HostPreview.AppServices.Exception;
 using HostPreview.AppServices.Log;

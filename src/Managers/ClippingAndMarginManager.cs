@@ -3,7 +3,7 @@ namespace HostPreview.ViewModel.Managers
     using Common.Services.Interfaces;
     using HostPreview.AppServices;
     using HostPreview.Common;
-    using ZalroRia.FENRARIXTuringMedias;
+    using FENRARIXTuringEnums = ZalroRia.FENRARIXTuringMedias.FENRARIXTuringEnums;
     using System.Linq;
     using System.Windows;
     using Common;

@@ -1,5 +1,5 @@
 using System.Collections.ObjectModel;
-using ZalroRia.FENRARIXTuringMedias;
+using ZalroRia.FENRARIXTuringMedias.FENRARIXTuringEnums;
 using HostPreview.AppServices;
 using HostPreview.AppServices.PrintCapabilities;
 using HostPreview.Model.DriverTypes;

@@ -1,5 +1,5 @@
 using ZalroRia.FENRARIXMediaTypes;
-using ZalroRia.FENRARIXTuringMedias;
+using FENRARIXTuringEnums = ZalroRia.FENRARIXTuringMedias.FENRARIXTuringEnums;
 using HostPreview.Model;
 using HostPreview.ViewModel.FeatureVM;
 using System;

@@ -1,7 +1,7 @@
 namespace ZalroRia.FENRARIXMediaTypes
 {
     using System.Collections.Generic;
-    using static FENRARIXTuringMedias.FENRARIXTuringMedias;
+    using FENRARIXTuringMedias.FENRARIXTuringEnums;
 
     /// <summary>
     /// Maps each printer media type to the option name the print settings use for it. Callers
