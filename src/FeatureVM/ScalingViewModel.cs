@@ -22,7 +22,7 @@ namespace HostPreview.ViewModel.FeatureVM
         private ScalingHelper m_helper;
         private HostPreviewHelper m_hostPreviewHelper;
 
-        private int m_selectedIndex;
+        private int m_selectedIndex = -1;
         private ObservableCollection<PaperSizeOptionViewModel> m_optionList;
         private IOptionViewModel m_selectedOption;
         private bool m_enabled = true;
