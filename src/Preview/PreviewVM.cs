@@ -29,11 +29,12 @@ namespace HostPreview.ViewModel.Preview
     {
         private readonly HostPreviewHelper m_helper;
         /// <summary>
-        /// Read once at construction, so a later change to the blank-area option in the helper is
-        /// not seen by this instance.
+        /// Read once, when the first render completes: the view model is made before the driver's
+        /// job arrives. A later change to the blank-area option in the helper is not seen by this
+        /// instance.
         /// </summary>
-        private readonly bool m_rbaOn;
-        private readonly EMarginsLayout m_jobMarginsLayout;
+        private bool m_rbaOn;
+        private EMarginsLayout m_jobMarginsLayout;
         private IPreviewItemVM m_roll;
         private IRenderingService m_rendersvc;
         private PreviewItemVM m_surface;
@@ -490,9 +491,6 @@ namespace HostPreview.ViewModel.Preview
         public PreviewVM()
         {
             m_helper = HostPreviewHelper.Instance;
-            // Option index 1 is taken as blank-area removal on; any other index counts as off.
-            m_rbaOn = (1 == m_helper.GetSelectedOptionIndex("PageRemoveBlankAreas"));
-            m_jobMarginsLayout = (EMarginsLayout)m_helper.GetSelectedOptionIndex("JobMarginsLayout");
         }
         #endregion
 
@@ -568,9 +566,9 @@ namespace HostPreview.ViewModel.Preview
             // to the given width and height.
             m_isFittingToPercentage = scalingVm.OptionName.Contains("%");
 
-            // PrinterMargin is in millimetres; the document measures it is subtracted from are in
-            // microns.
-            double printerMargin = UnitsHelper.MillimetersToMicrons(PrinterMargin);
+            // PrinterMargin is in preview pixels, 96 to the inch; the document measures it is
+            // subtracted from are in microns.
+            double printerMargin = UnitsHelper.PixelsToMicron(PrinterMargin, UnitsHelper.ScaleFactorInches);
 
             // In the PDF special case the fit target is the document size less one margin on each
             // axis, instead of the option's measures.
@@ -586,9 +584,9 @@ namespace HostPreview.ViewModel.Preview
 
             bool ok = false;
 
-            // Only the unrotated case is passed through the rotator; other rotations keep the
-            // scaled image as it is.
-            if (m_rotate == ERotate.RotateOff)
+            // The scaled image comes unrotated, so a rotated preview is turned back to its
+            // rotation.
+            if (m_rotate != ERotate.RotateOff)
             {
                 scaledImage = ServiceLocator.Get<IImageManager>().GetRotatedImage(scaledImage, m_rotate, m_rollWidth, ref scaledOriginal, ref ok);
             }
@@ -680,6 +678,9 @@ namespace HostPreview.ViewModel.Preview
             m_scaleValue = m_helper.GetSelectedOptionIndex("PageScaling");
             m_fitToMeasures = m_helper.FitToDocumentMeasures;
             m_isFittingToPercentage = m_helper.ScalingMode == EScalingMode.FitToPercentage;
+            // Option index 1 is taken as blank-area removal on; any other index counts as off.
+            m_rbaOn = (1 == m_helper.GetSelectedOptionIndex("PageRemoveBlankAreas"));
+            m_jobMarginsLayout = (EMarginsLayout)m_helper.GetSelectedOptionIndex("JobMarginsLayout");
 
             int scalingPercentage = m_helper.GetSelectedOptionIndex("PageScalingPercentage");
             Tuple<double, double> gridSize;
@@ -849,7 +850,8 @@ namespace HostPreview.ViewModel.Preview
         private bool RecalculateRemoveBlankAreas(ERotate nextRotate)
         {
             bool recalculate = false;
-            // Reads the driver's current setting, unlike m_rbaOn, which was fixed at construction.
+            // Reads the driver's current setting, unlike m_rbaOn, which was fixed at the first
+            // render.
             bool rbaOn = ServiceLocator.Get<ITuringService>().DriverFeaturesValues.RemoveBlankAreas == EOnOff.On;
             if(m_helper.IsPDF && rbaOn)
             {
