@@ -195,11 +195,15 @@ public class JobSettingsTests : ProgramTest
         var features = Features();
         features.InputBin = EInputBin.kRoll1;
         Start(features);
+        var paperSource = (InputBinViewModel)new SettingsVM(Helper).PaperSource;
+        object listShown = null;
+        paperSource.PropertyChanged += (sender, e) => listShown = e.PropertyName == "OptionList" ? paperSource.OptionList : listShown;
 
-        var paperSource = (InputBinViewModel)UpdatedSettings().PaperSource;
+        paperSource.Update();
 
         Assert.False(paperSource.Enabled);
         Assert.Equal(11, paperSource.OptionList.Count);
+        Assert.Same(paperSource.OptionList, listShown);
         Assert.All(paperSource.OptionList.Skip(1), o => Assert.False(o.PaperLoaded));
         Assert.Equal("Roll: Not loaded", paperSource.SelectedOption.DisplayName);
     }

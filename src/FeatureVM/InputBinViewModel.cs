@@ -128,10 +128,10 @@ namespace HostPreview.ViewModel.FeatureVM
             if (OptionList.Count == 0 || OptionList == null)
             {
                 Enabled = false;
-                // The backing field is written directly, so no OptionList change notification is
-                // raised for the fallback list. The filled items still reach the view through the
-                // collection's own notifications.
-                m_optionList = new ObservableCollection<PaperSourceOptionViewModel>();
+                // The fallback list is set through the property, so the view, which holds the list
+                // it was last notified of, shows it; the filled items then reach the view through
+                // the collection's own notifications.
+                OptionList = new ObservableCollection<PaperSourceOptionViewModel>();
                 FillOptionListwithPTOptions();
             }
             else

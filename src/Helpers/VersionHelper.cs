@@ -1,3 +1,5 @@
+using System;
+
 namespace HostPreview.ViewModel.Helpers
 {
     /// <summary>
@@ -10,6 +12,17 @@ namespace HostPreview.ViewModel.Helpers
             SameVersion,
             PreviewNewer,
             DriverNewer
+        }
+
+        /// <summary>
+        /// Versions of equal major and minor numbers are the same.
+        /// </summary>
+        public static VersionStatesEnum Compare(string driverVersion, Version previewVersion)
+        {
+            var driver = Version.Parse(driverVersion);
+            var difference = driver.Major != previewVersion.Major ? driver.Major - previewVersion.Major : driver.Minor - previewVersion.Minor;
+            return difference == 0 ? VersionStatesEnum.SameVersion
+                : difference > 0 ? VersionStatesEnum.DriverNewer : VersionStatesEnum.PreviewNewer;
         }
     }
 }

@@ -4,6 +4,7 @@
 // Print sends back (106) and the program's exit code.
 using System;
 using System.Diagnostics;
+using System.Drawing.Printing;
 using System.IO;
 using System.Text;
 using HostPreview.Model;
@@ -74,7 +75,8 @@ namespace Driver
                 prnFilePath = document,
                 driverPdl = extension == ".pdf" || extension == ".ps" ? EPdl.PDF_PS : EPdl.RTL,
                 jobName = Path.GetFileName(document),
-                queueName = "Driver stand-in",
+                // The program reads this queue's print capabilities: the machine's default printer.
+                queueName = new PrinterSettings().PrinterName,
                 paperSizeWidth = 594000,
                 paperSizeHeight = 841000,
                 maxPrinterWidth = 914400,

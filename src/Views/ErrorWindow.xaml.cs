@@ -1,0 +1,12 @@
+using System.Windows;
+
+namespace HostPreview.Views
+{
+    public partial class ErrorWindow : Window
+    {
+        public ErrorWindow()
+        {
+            InitializeComponent();
+        }
+    }
+}
