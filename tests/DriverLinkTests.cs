@@ -12,7 +12,6 @@ using HostPreview.Model;
 using HostPreview.Model.DriverTypes;
 using HostPreview.ViewModel;
 using HostPreview.ViewModel.Helpers;
-using Turing.TuringWrapper;
 using Xunit;
 using ZalroRia.FENRARIXTuringMedias.FENRARIXTuringEnums;
 
