@@ -19,8 +19,8 @@ using Turing.TuringWrapper;
 namespace HostPreview
 {
     /// <summary>
-    /// The program's start: HostPreview.exe &lt;pipe name&gt; &lt;driver version&gt;. Exits 1 when the
-    /// user cancels, else 0.
+    /// The program's start: HostPreview.exe &lt;pipe name&gt; &lt;driver version&gt;. Exits 0 when the
+    /// user prints, else 1.
     /// </summary>
     public class App : Application
     {
@@ -57,6 +57,7 @@ namespace HostPreview
 
             // The view model's callbacks are registered: the driver's messages can be read.
             pipe.BeginReading();
+            viewModel.IsCancelPressed = true;
             app.Run(window);
             return viewModel.IsCancelPressed ? 1 : 0;
         }

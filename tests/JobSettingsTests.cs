@@ -1,12 +1,14 @@
 using System;
 using System.Linq;
 using HostPreview.AppServices;
+using HostPreview.AppServices.Localization;
 using HostPreview.Common.Services.Interfaces;
 using HostPreview.Model.DriverTypes;
 using HostPreview.ViewModel.FeatureVM;
 using HostPreview.ViewModel.FeatureVM.Interfaces;
 using HostPreview.ViewModel.Settings;
 using Xunit;
+using ZalroRia.FENRARIXMediaTypes;
 using ZalroRia.FENRARIXTuringMedias.FENRARIXTuringEnums;
 
 public class JobSettingsTests : ProgramTest
@@ -154,16 +156,28 @@ public class JobSettingsTests : ProgramTest
         Assert.Equal(700000, data.paperSizeFitToHeight);
     }
 
-    [Fact]
-    public void JobAtTheFirstPercentagePrintsThatPercentage()
+    [Theory]
+    [InlineData(25)]
+    [InlineData(80)]
+    public void JobAtAPercentagePrintsThatPercentage(int percentage)
     {
         var features = Features();
         features.ScalingMode = EScalingMode.Percentage;
-        Start(features, job => job.scalingPercentage = 25);
+        Start(features, job => job.scalingPercentage = percentage);
 
         UpdatedSettings();
 
-        Assert.Equal(25, Helper.GetPrintPreviewData().percentage);
+        Assert.Equal(percentage, Helper.GetPrintPreviewData().percentage);
+    }
+
+    [Fact]
+    public void EveryMediaTypeNameHasAText()
+    {
+        var names = FENRARIXTuringToMediaTypeOptions.TuringToMediaTypeOptions.Values
+            .Concat(PaperSourceIDs.MediaIdToPtName.Values).Concat(PaperSourceIDs.SiriusMediaIdToPtName.Values);
+        var localization = ServiceLocator.Get<ILocalizationService>();
+
+        Assert.DoesNotContain(names, n => n != string.Empty && localization.LocalizeOptionName("PageMediaType", n) == null);
     }
 
     private static void Source(int position, EBidiInputBinType type, int width, int mediaId)

@@ -473,7 +473,7 @@ namespace HostPreview.ViewModel.Helpers
                 }
                 else
                 {
-                    m_featureDictionary.Add("PageScaling", (int)m_featureValues.MediaSize);
+                    m_featureDictionary.Add("PageScaling", m_featureValues.ScalingMode == EScalingMode.Percentage ? m_printPreviewData.scalingPercentage : (int)m_featureValues.MediaSize);
                     // "PageScalingPercentage" is added only on this branch, so reads of it
                     // elsewhere return 0.
                     m_featureDictionary.Add("PageScalingPercentage", m_printPreviewData.scalingPercentage);

@@ -289,7 +289,7 @@ namespace HostPreview.ViewModel.Managers
                 case FENRARIXTuringEnums.EAlignment.Center:
                     // For a surface of 1000, an image of 600 and margins 0, this gives X = 500 -
                     // 300 = 200.
-                    xPosition = (surfaceWidth / 2) - (imageWidth / 2) - (printerMargins);
+                    xPosition = (surfaceWidth / 2) - (imageWidth / 2);
                     break;
 
                 case FENRARIXTuringEnums.EAlignment.Left:

@@ -13,7 +13,7 @@ namespace Driver
 
         public DriverPipe(string pipeName)
         {
-            m_pipe = new NamedPipeServerStream(pipeName, PipeDirection.InOut);
+            m_pipe = new NamedPipeServerStream(pipeName, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.None, 4096, 4096);
         }
 
         public void WaitForConnection()
