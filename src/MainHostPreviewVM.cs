@@ -153,7 +153,7 @@ namespace HostPreview.ViewModel
         private void RotationChanged(object sender, PropertyChangedEventArgs e)
         {
             FeatureListViewModel option = sender as FeatureListViewModel;
-            if (Preview.Initialized)
+            if (Preview.Initialized && option.SelectedIndex >= 0)
             {
                 ServiceLocator.Get<ILoggerService>().Info("Updating rotation to : " + option.OptionList[option.SelectedIndex].OptionName);
                 Preview.UpdateRotate(option.OptionList[option.SelectedIndex].Index, false);
@@ -163,7 +163,7 @@ namespace HostPreview.ViewModel
         private void ColorModeChanged(object sender, PropertyChangedEventArgs e)
         {
             FeatureListViewModel option = sender as FeatureListViewModel;
-            if (Preview.Initialized)
+            if (Preview.Initialized && option.SelectedIndex >= 0)
             {
                 ServiceLocator.Get<ILoggerService>().Info("Updating color to : " + option.OptionList[option.SelectedIndex].OptionName);
                 Preview.UpdateColorMode(option.OptionList[option.SelectedIndex].Index);
@@ -173,7 +173,7 @@ namespace HostPreview.ViewModel
         private void ScalingChanged(object sender, PropertyChangedEventArgs e)
         {
             ScalingViewModel option = sender as ScalingViewModel;
-            if (Preview.Initialized)
+            if (Preview.Initialized && option.SelectedIndex >= 0)
             {
                 ServiceLocator.Get<ILoggerService>().Info("Updating scaling to : " + option.OptionList[option.SelectedIndex].OptionName);
                 Preview.UpdateScaling(option.OptionList[option.SelectedIndex]);
@@ -183,7 +183,7 @@ namespace HostPreview.ViewModel
         private void PaperSourceChanged(object sender, PropertyChangedEventArgs e)
         {
             InputBinViewModel option = sender as InputBinViewModel;
-            if (option.OptionList.Count > 0 && e.PropertyName.Equals("SelectedIndex"))
+            if (option.OptionList.Count > 0 && option.SelectedIndex >= 0 && e.PropertyName.Equals("SelectedIndex"))
             {
                 ServiceLocator.Get<ILoggerService>().Info("Updating paper source to : " + option.OptionList[option.SelectedIndex].OptionName);
                 var optionSelected = option.OptionList[option.SelectedIndex];

@@ -46,6 +46,7 @@ public class JobSettingsTests : ProgramTest
         Assert.Equal("STANDARD", Shown(settings.Layout));
         Assert.Equal("ON", Shown(settings.HorizontalCutter));
         Assert.Equal("ON", Shown(settings.Collate));
+        Assert.Equal("DocumentCollate", settings.Collate.SelectedOption.FeatureName);
         Assert.Equal("LAST PAGE FIRST", Shown(settings.JobPageOrder));
         Assert.Equal("ADOBE RGB (1998)", Shown(settings.RgbColorManagement));
         Assert.Equal("LEFT", Shown(settings.JobAlignment));
@@ -100,6 +101,41 @@ public class JobSettingsTests : ProgramTest
         var values = ServiceLocator.Get<ITuringService>().DriverFeaturesValues;
         Assert.Equal(ERotate.Rotate180, values.Rotate);
         Assert.Equal(EOutputColor.Color, values.OutputColor);
+    }
+
+    [Fact]
+    public void ASelectionMatchingNoOptionLeavesTheListUnselected()
+    {
+        var features = Features();
+        // Neither has an option: monochrome needs pure black and white, and 80% is not listed.
+        features.OutputColor = EOutputColor.Monochrome;
+        features.ScalingMode = EScalingMode.Percentage;
+        Start(features, job => job.scalingPercentage = 80);
+        var settings = UpdatedSettings();
+        var scaling = (ScalingViewModel)settings.Scaling;
+
+        Assert.Null(settings.ColorMode.SelectedOption);
+        Select(scaling.OptionList, o => o.OptionName == "50%", i => scaling.SelectedIndex = i);
+        scaling.Update();
+        Assert.Null(scaling.SelectedOption);
+        // A bound combo box clears its selection when its list is replaced.
+        ((FeatureListViewModel)settings.Rotation).SelectedIndex = -1;
+        ((InputBinViewModel)settings.PaperSource).SelectedIndex = -1;
+        Assert.Equal((int)ERotate.Rotate90, Helper.GetSelectedOptionIndex("JobRotate"));
+        Assert.Equal(50, Helper.GetPrintPreviewData().percentage);
+    }
+
+    [Fact]
+    public void AFeatureHiddenForWantOfAChoiceShowsAgainWhenALaterJobHasOne()
+    {
+        Start(Features(), job => job.numberOfCopies = -1);
+        var copies = (FeatureViewModel)UpdatedSettings().Copies;
+        Assert.False(copies.Visible);
+
+        Start(Features());
+        copies.Update();
+
+        Assert.True(copies.Visible);
     }
 
     [Fact]

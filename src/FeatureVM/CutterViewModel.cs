@@ -32,6 +32,8 @@ namespace HostPreview.ViewModel.FeatureVM
                 return;
             }
 
+            Visible = true;
+
             if (!ServiceLocator.Get<IPrintCapabilities>().FeatureExists(FeatureName))
             {
                 // When the auto cutter feature is not in the device capabilities, the label shows

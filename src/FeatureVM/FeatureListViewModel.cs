@@ -116,9 +116,12 @@ namespace HostPreview.ViewModel.FeatureVM
 
                 m_selectedIndex = value;
                 OnPropertyChanged("SelectedIndex");
-                // Writes the chosen option's own Index to the helper, not the list position. A
-                // position outside the list throws.
-                m_helper.SetSelectedOptionForFeature(OptionList[value].Index, FeatureName, EScalingMode.Unknown);
+                // Writes the chosen option's own Index to the helper, not the list position; -1, no
+                // option selected, writes nothing.
+                if (value >= 0)
+                {
+                    m_helper.SetSelectedOptionForFeature(OptionList[value].Index, FeatureName, EScalingMode.Unknown);
+                }
             }
         }
 
@@ -175,6 +178,7 @@ namespace HostPreview.ViewModel.FeatureVM
                 return;
             }
 
+            Visible = true;
             InitializeSelectedIndex();
         }
 
@@ -191,7 +195,7 @@ namespace HostPreview.ViewModel.FeatureVM
         {
             int selected = m_helper.GetSelectedOptionIndex(FeatureName);
             // If the helper's selection is not in the list, the option is null and IndexOf gives
-            // -1, and passing -1 to SelectedIndex throws when it indexes the list.
+            // -1, which leaves nothing selected.
             var selectedOption = OptionList.FirstOrDefault(opt => opt.Index.Equals(selected));
             SelectedIndex = OptionList.IndexOf(selectedOption);
             SelectedOption = selectedOption;

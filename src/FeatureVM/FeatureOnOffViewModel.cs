@@ -75,14 +75,15 @@ namespace HostPreview.ViewModel.FeatureVM
         #region Public Methods
 
         /// <summary>
-        /// A negative selected index hides the feature instead of building an option; Visible is
-        /// never set back to true here, so a hidden feature stays hidden after later updates.
+        /// A negative selected index hides the feature instead of building an option; a later
+        /// update with a selection shows it again.
         /// </summary>
         public virtual void Update()
         {
             int selected = m_helper.GetSelectedOptionIndex(FeatureName);
             if (selected >= 0)
             {
+                Visible = true;
                 this.Initialize();
             }
             else

@@ -73,13 +73,14 @@ namespace HostPreview.ViewModel.FeatureVM
 
         /// <summary>
         /// A negative index from the helper means the setting has no current choice, so the feature
-        /// is hidden; Visible is not restored when a later update finds a choice.
+        /// is hidden; a later update that finds a choice shows it again.
         /// </summary>
         public void Update()
         {
             int selected = m_helper.GetSelectedOptionIndex(FeatureName);
             if (selected >= 0)
             {
+                Visible = true;
                 this.Initialize();
             }
             else

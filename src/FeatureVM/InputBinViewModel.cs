@@ -78,10 +78,13 @@ namespace HostPreview.ViewModel.FeatureVM
                 if (!m_selectedIndex.Equals(value))
                 {
                     m_selectedIndex = value;
-                    // The value indexes OptionList, so -1 or an out-of-range index throws here.
-                    // The job setting receives the option's dictionary index, not its list
-                    // position.
-                    m_hostPreviewHelper.SetSelectedOptionForFeature(OptionList[value].Index, FeatureName);
+                    // The value indexes OptionList, so an out-of-range index throws here; -1, no
+                    // option selected, writes nothing. The job setting receives the option's
+                    // dictionary index, not its list position.
+                    if (value >= 0)
+                    {
+                        m_hostPreviewHelper.SetSelectedOptionForFeature(OptionList[value].Index, FeatureName);
+                    }
                     OnPropertyChanged("SelectedIndex");
                 }
             }
@@ -164,8 +167,7 @@ namespace HostPreview.ViewModel.FeatureVM
             PaperSourceOptionViewModel selectedOption = selected == 0 && Enabled ?
                 SelectInitialInputSource() :
                 OptionList.FirstOrDefault(opt => opt.Index.Equals(selected));
-            // A null or missing option gives IndexOf -1, and the SelectedIndex setter then throws
-            // when indexing the list, unless the current index is already -1.
+            // A null or missing option gives IndexOf -1, which leaves nothing selected.
             SelectedIndex = OptionList.IndexOf(selectedOption);
             SelectedOption = selectedOption;
         }

@@ -41,7 +41,8 @@ namespace HostPreview.ViewModel.FeatureVM
                 ServiceLocator.Get<IExceptionService>().TraceAndThrow(new ArgumentNullException("optionName"), null);
             }
 
-            // FeatureName and OptionName are never assigned here, so both stay null on this type.
+            FeatureName = featureName;
+            OptionName = optionName;
             string text = ServiceLocator.Get<ILocalizationService>().LocalizeFeatureName(optionName);
             if (text != null)
             {

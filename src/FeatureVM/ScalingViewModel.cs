@@ -109,9 +109,12 @@ namespace HostPreview.ViewModel.FeatureVM
                     OnPropertyChanged();
                     // The option is looked up by its position in OptionList, but the driver
                     // receives the option's own Index and its ScalingMode under this feature's
-                    // name.
-                    var selectedOption = OptionList[value];
-                    m_hostPreviewHelper.SetSelectedOptionForFeature(selectedOption.Index, FeatureName, selectedOption.ScalingMode);
+                    // name. -1, no option selected, sends nothing.
+                    if (value >= 0)
+                    {
+                        var selectedOption = OptionList[value];
+                        m_hostPreviewHelper.SetSelectedOptionForFeature(selectedOption.Index, FeatureName, selectedOption.ScalingMode);
+                    }
                 }
             }
         }

@@ -253,7 +253,7 @@ namespace HostPreview.ViewModel.Managers
 
                 if (!showHorizontalCutter)
                 {
-                    var showBottom = imageArea.Y > printerArea.Y;
+                    var showBottom = imageArea.BottomRight.Y < printerArea.BottomRight.Y;
                     page.ShowBottomCuttingLine = showBottom;
                 }
             }
@@ -283,7 +283,7 @@ namespace HostPreview.ViewModel.Managers
             // on the next layout.
             var alignment = ServiceLocator.Get<ITuringService>().DriverFeaturesValues.Alignment;
 
-            // Any alignment other than Center or Left returns printerMargins unchanged.
+            // Any alignment other than Center or Right returns printerMargins unchanged.
             switch (alignment)
             {
                 case FENRARIXTuringEnums.EAlignment.Center:
@@ -292,7 +292,7 @@ namespace HostPreview.ViewModel.Managers
                     xPosition = (surfaceWidth / 2) - (imageWidth / 2);
                     break;
 
-                case FENRARIXTuringEnums.EAlignment.Left:
+                case FENRARIXTuringEnums.EAlignment.Right:
                     // For a surface of 1000, an image of 600 and margins 0, this gives X = 1000 -
                     // 0 - 600 = 400, so the image ends at the surface's far edge.
                     xPosition = (surfaceWidth) - (printerMargins) - imageWidth;

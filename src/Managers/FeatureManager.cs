@@ -67,6 +67,8 @@ namespace HostPreview.ViewModel.Managers
             fileLogger.Info("Values selected from driver : " + logger);
 
             var previewHelper = ServiceLocator.Get<IRenderingService>();
+            // Taken off first, so an update that runs again hooks the preview only once.
+            previewHelper.RenderizeImageCompleted -= preview.OnRenderizeImageCompleted;
             previewHelper.RenderizeImageCompleted += preview.OnRenderizeImageCompleted;
             // The callback is marshalled to the UI thread because it sets DataContext and
             // IsEnabled on the control; the control is only enabled once rendering calls it back.

@@ -661,10 +661,11 @@ namespace HostPreview.ViewModel.Preview
             PercentualZoomSteps = PercentualZoomStepsHelper.Instance.PercentualZoomSteps;
             UpdatePageNumber();
 
-            // On later renders only the page count and text are refreshed; the roll and image
-            // items are built once.
+            // The roll and image items are built once; a later render shows its first page, where
+            // Renderize set the counter, in the items already there.
             if (m_roll != null)
             {
+                UpdateRotate((int)m_rotate, true);
                 return;
             }
 
