@@ -196,8 +196,8 @@ namespace HostPreview.ViewModel.Helpers
                     retVal = FeatureOptionDictionary.MarginsLayout[marginsLayout];
                     break;
                 case "PageOutputQuality":
-                    var printQuaility = (EQuality)index;
-                    retVal = FeatureOptionDictionary.PrintQuality[printQuaility];
+                    var printQuality = (EQuality)index;
+                    retVal = FeatureOptionDictionary.PrintQuality[printQuality];
                     break;
                 case "JobEnableAutoCutter":
                     var cut = (ECutter) index;
@@ -492,8 +492,8 @@ namespace HostPreview.ViewModel.Helpers
             // gives Landscape, and a square sheet gives Portrait.
             if (IsPassthrough)
             {
-                var widhtIsLo = m_printPreviewData.paperSizeHeight < m_printPreviewData.paperSizeWidth;
-                m_featureDictionary["PageOrientation"] = widhtIsLo ? (int)EOrientation.Landscape : (int)EOrientation.Portrait;
+                var widthIsLonger = m_printPreviewData.paperSizeHeight < m_printPreviewData.paperSizeWidth;
+                m_featureDictionary["PageOrientation"] = widthIsLonger ? (int)EOrientation.Landscape : (int)EOrientation.Portrait;
             }
         }
 

@@ -41,7 +41,7 @@ namespace HostPreview.ViewModel.Preview
         private PreviewItemVM m_image;
         private bool m_hideRulers;
         private PreviewTool m_tool;
-        private ObservableCollection <double> m_perceptualZoomSteps;
+        private ObservableCollection <double> m_percentualZoomSteps;
         private double m_zoomPercentage;
         private string m_docTitle;
         private int m_page;
@@ -219,11 +219,11 @@ namespace HostPreview.ViewModel.Preview
         {
             get
             {
-                return m_perceptualZoomSteps;
+                return m_percentualZoomSteps;
             }
             set
             {
-                m_perceptualZoomSteps = value;
+                m_percentualZoomSteps = value;
                 OnPropertyChanged("PercentualZoomSteps");
             }
         }
@@ -360,7 +360,7 @@ namespace HostPreview.ViewModel.Preview
                 // Converts the helper's margin from microns to millimetres, scales it to rendered
                 // units, rounds to a whole rendered unit and converts back, so the margin lines up
                 // with rendered pixels.
-                return UnitsHelper.RendedScaledToOriginal(Math.Round(UnitsHelper.MicronsToMm(m_helper.PrinterMargin) * UnitsHelper.ScaleFactorMm / UnitsHelper.RenderedScaleFactor));
+                return UnitsHelper.RenderedScaledToOriginal(Math.Round(UnitsHelper.MicronsToMm(m_helper.PrinterMargin) * UnitsHelper.ScaleFactorMm / UnitsHelper.RenderedScaleFactor));
             }
         }
 
@@ -517,7 +517,7 @@ namespace HostPreview.ViewModel.Preview
                 Image.ImageSource = ServiceLocator.Get<IImageManager>().TransformImage(pageImage, m_rollWidth, m_helper.DocumentMeasures, nextRotate, out ratioAfterRba);
                 UpdateDocumentSizeRBA(ratioAfterRba);
                 // Update image size after RBA transformation
-                imageSize = new Tuple<double, double>(UnitsHelper.RendedScaledToOriginal(Image.ImageSource.Width), UnitsHelper.RendedScaledToOriginal(Image.ImageSource.Height));
+                imageSize = new Tuple<double, double>(UnitsHelper.RenderedScaledToOriginal(Image.ImageSource.Width), UnitsHelper.RenderedScaledToOriginal(Image.ImageSource.Height));
             }
             else
             {
@@ -579,8 +579,8 @@ namespace HostPreview.ViewModel.Preview
             var scaledImage = ServiceLocator.Get<IImageManager>().GetScaleImage(m_scaleValue, fittingMeasures, m_isFittingToPercentage, out scaledRendered);
             
             var scaledOriginal = new Tuple<double, double>(
-                UnitsHelper.RendedScaledToOriginal(scaledRendered.Item1), 
-                UnitsHelper.RendedScaledToOriginal(scaledRendered.Item2));
+                UnitsHelper.RenderedScaledToOriginal(scaledRendered.Item1), 
+                UnitsHelper.RenderedScaledToOriginal(scaledRendered.Item2));
 
             bool ok = false;
 
@@ -698,15 +698,15 @@ namespace HostPreview.ViewModel.Preview
                        {
                            Name = "Roll",
                            Width = m_rollWidth,
-                           Height = m_rollHeight > 0 ? m_rollHeight : AddMarginsTo(UnitsHelper.RendedScaledToOriginal(imageSource.Height))
+                           Height = m_rollHeight > 0 ? m_rollHeight : AddMarginsTo(UnitsHelper.RenderedScaledToOriginal(imageSource.Height))
                        };
 
             Image = new PreviewItemVM
             {
                 Name = "Image",
                 ImageSource = imageSource,
-                Width = UnitsHelper.RendedScaledToOriginal(imageSource.Width),
-                Height = UnitsHelper.RendedScaledToOriginal(imageSource.Height)
+                Width = UnitsHelper.RenderedScaledToOriginal(imageSource.Width),
+                Height = UnitsHelper.RenderedScaledToOriginal(imageSource.Height)
             };
 
             Roll.Children.Add(Image);
@@ -758,7 +758,7 @@ namespace HostPreview.ViewModel.Preview
                     m_helper.DocumentMeasures,
                     m_rotate, out ratioAfterRba);
                 UpdateDocumentSizeRBA(ratioAfterRba);
-                UpdateDimensionsAfterTransform(Image.ImageSource, UnitsHelper.RendedScaledToOriginal(Image.ImageSource.Width), UnitsHelper.RendedScaledToOriginal(Image.ImageSource.Height));
+                UpdateDimensionsAfterTransform(Image.ImageSource, UnitsHelper.RenderedScaledToOriginal(Image.ImageSource.Width), UnitsHelper.RenderedScaledToOriginal(Image.ImageSource.Height));
                 UpdateClipping();
                 m_page++;
                 UpdatePageNumber();
@@ -778,7 +778,7 @@ namespace HostPreview.ViewModel.Preview
                     m_helper.DocumentMeasures,
                     m_rotate, out ratioAfterRba);
                 UpdateDocumentSizeRBA(ratioAfterRba);
-                UpdateDimensionsAfterTransform(Image.ImageSource, UnitsHelper.RendedScaledToOriginal(Image.ImageSource.Width), UnitsHelper.RendedScaledToOriginal(Image.ImageSource.Height));
+                UpdateDimensionsAfterTransform(Image.ImageSource, UnitsHelper.RenderedScaledToOriginal(Image.ImageSource.Width), UnitsHelper.RenderedScaledToOriginal(Image.ImageSource.Height));
                 UpdateClipping();
                 UpdatePageNumber();
             }

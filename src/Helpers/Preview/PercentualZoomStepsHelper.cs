@@ -9,7 +9,7 @@ namespace HostPreview.ViewModel.Helpers.Preview
     {
         #region fields
 
-        static ObservableCollection<double> m_percentuaslZoomSteps;
+        static ObservableCollection<double> m_percentualZoomSteps;
 
         private static PercentualZoomStepsHelper m_instance;
         #endregion
@@ -21,7 +21,7 @@ namespace HostPreview.ViewModel.Helpers.Preview
         /// </summary>
         private PercentualZoomStepsHelper()
         {
-            m_percentuaslZoomSteps = new ObservableCollection<double>
+            m_percentualZoomSteps = new ObservableCollection<double>
             {
                     3,
                     6.25,
@@ -57,7 +57,7 @@ namespace HostPreview.ViewModel.Helpers.Preview
 
         #region public properties
 
-        public ObservableCollection<double> PercentualZoomSteps => m_percentuaslZoomSteps;
+        public ObservableCollection<double> PercentualZoomSteps => m_percentualZoomSteps;
         #endregion
     }
 }

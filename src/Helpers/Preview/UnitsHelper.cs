@@ -71,7 +71,7 @@ namespace HostPreview.ViewModel.Helpers.Preview
             return pixels * ConversionFactorInches * ConversionFactorMMtoMicron / dpi;
         }
 
-        public static double RendedScaledToOriginal(double value) => value * RenderedScaleFactor;
+        public static double RenderedScaledToOriginal(double value) => value * RenderedScaleFactor;
 
 
 
