@@ -18,7 +18,7 @@ namespace HostPreview.ViewModel
     /// </summary>
     public class MainErrorVM : IMainPreviewWindow
     {
-        const string DefectUrl = "www.vendor-support.example/us-en/drivers/printers";
+        const string DefaultUrl = "www.vendor-support.example/us-en/drivers/printers";
         const string Blankspace = " ";
 
         #region Public Methods
@@ -129,7 +129,7 @@ namespace HostPreview.ViewModel
             }
             else
             {
-                Process.Start(new ProcessStartInfo(DefectUrl));
+                Process.Start(new ProcessStartInfo(DefaultUrl));
             }
         }
 

@@ -199,8 +199,8 @@ namespace HostPreview.ViewModel
             if (e.PropertyName.Equals("RBADocumentSize"))
             {
                 var passthrough   = m_helper.IsPassthrough;
-                bool customMargin = m_helper.GetSelectedOptionIndex("JobMarginsLayout") == 2;
-                (Settings.DocumentSize as MediaSizeViewModel).SelectedOption = new MediaSizeOptionViewModel(Settings.DocumentSize.FeatureName, string.Empty, passthrough, customMargin, true, Preview.RBADocumentSize);
+                bool isOversize = m_helper.GetSelectedOptionIndex("JobMarginsLayout") == 2;
+                (Settings.DocumentSize as MediaSizeViewModel).SelectedOption = new MediaSizeOptionViewModel(Settings.DocumentSize.FeatureName, string.Empty, passthrough, isOversize, true, Preview.RBADocumentSize);
             }
         }
 

@@ -49,10 +49,10 @@ namespace HostPreview.ViewModel.FeatureVM
             else
             {
                 ILocalizationService service = ServiceLocator.Get<ILocalizationService>();
-                string auxText = service.LocalizeOptionName(featureName, optionName);
+                string localizedName = service.LocalizeOptionName(featureName, optionName);
                 // A null localization leaves text null; with oversize, the suffix is then added to
                 // an empty string, for example " + " followed by the localized margins text.
-                text = auxText != null ? auxText.ToUpper() : null;
+                text = localizedName != null ? localizedName.ToUpper() : null;
             }
             if (isOversize)
             {

@@ -93,52 +93,52 @@ namespace HostPreview.ViewModel.FeatureVM
         /// <returns>DEVMODE option value</returns>
         private string GetDefaultOptionName()
         {
-            string aux;
+            string optionName;
             switch (TypeInDictionary)
             {
                 case EInputBin.kAutoSelect:
                     // Auto-select uses a different option name depending on whether the printer
                     // supports the auto-select feature.
-                    aux = HostPreviewHelper.Instance.IsArssSupported ? "Automatic" : "AutoSelect";
+                    optionName = HostPreviewHelper.Instance.IsArssSupported ? "Automatic" : "AutoSelect";
                     break;
                 case EInputBin.kManual:
-                    aux = "Manual";
+                    optionName = "Manual";
                     break;
                 case EInputBin.kTray1:
-                    aux = "Tray";
+                    optionName = "Tray";
                     break;
                 case EInputBin.kOpenSlot:
-                    aux = "SheetFeeder";
+                    optionName = "SheetFeeder";
                     break;
                 case EInputBin.kRoll1:
-                    aux = "Roll";
+                    optionName = "Roll";
                     break;
                 case EInputBin.kRoll2:
                     // Roll numbering in option names is shifted: kRoll2 maps to "Roll1", and so on
                     // up to kRoll7, which maps to "Roll6".
-                    aux = "Roll1";
+                    optionName = "Roll1";
                     break;
                 case EInputBin.kRoll3:
-                    aux = "Roll2";
+                    optionName = "Roll2";
                     break;
                 case EInputBin.kRoll4:
-                    aux = "Roll3";
+                    optionName = "Roll3";
                     break;
                 case EInputBin.kRoll5:
-                    aux = "Roll4";
+                    optionName = "Roll4";
                     break;
                 case EInputBin.kRoll6:
-                    aux = "Roll5";
+                    optionName = "Roll5";
                     break;
                 case EInputBin.kRoll7:
-                    aux = "Roll6";
+                    optionName = "Roll6";
                     break;
                 default:
                     // Unknown bins get an empty option name.
-                    aux = string.Empty;
+                    optionName = string.Empty;
                     break;
             }
-            return aux;
+            return optionName;
         }
         /// <summary>
         /// Gets formatted DisplayName string to show in UI 
@@ -147,14 +147,14 @@ namespace HostPreview.ViewModel.FeatureVM
         /// <returns>DisplayName formatted</returns>
         private string CompoundString(bool isSirius)
         {
-            string fString = ServiceLocator.Get<ILocalizationService>().LocalizeOptionName(FeatureName, OptionName);
+            string sourceName = ServiceLocator.Get<ILocalizationService>().LocalizeOptionName(FeatureName, OptionName);
             // Auto-select shows only its name, with no size or media type.
             if (TypeInDictionary == EInputBin.kAutoSelect)
             {
-                return fString;
+                return sourceName;
             }
 
-            string frString = ServiceLocator.Get<ILocalizationService>().LocalizeFeatureName("JOBINPUTBIN_SOURCE_STRING");
+            string sourceFormat = ServiceLocator.Get<ILocalizationService>().LocalizeFeatureName("JOBINPUTBIN_SOURCE_STRING");
             string type = GetMediaString(isSirius);
             // PaperLoaded is still true at this point even for a negative MediaId, because
             // GetMediaString runs only after this line. A size is therefore computed for unloaded
@@ -162,7 +162,7 @@ namespace HostPreview.ViewModel.FeatureVM
             string pageSizeString = PaperLoaded ? GetPageSizeString() : string.Empty;
 
             // Empty parts leave double spaces, and one pass of Replace collapses each pair.
-            return string.Format(CultureInfo.CurrentUICulture, frString, fString, pageSizeString, type).Replace("  ", " ");
+            return string.Format(CultureInfo.CurrentUICulture, sourceFormat, sourceName, pageSizeString, type).Replace("  ", " ");
         }
 
         private string GetMediaString(bool isSirius)

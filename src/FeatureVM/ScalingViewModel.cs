@@ -149,8 +149,8 @@ namespace HostPreview.ViewModel.FeatureVM
             }
             catch (ArgumentNullException argumentNullException)
             {
-                var loggerHelper = ServiceLocator.Get<IExceptionService>();
-                loggerHelper.TraceAndThrow(argumentNullException);
+                var exceptionService = ServiceLocator.Get<IExceptionService>();
+                exceptionService.TraceAndThrow(argumentNullException);
             }
             // Runs after the list is rebuilt because the saved index is only meaningful against
             // the current options.
@@ -174,14 +174,14 @@ namespace HostPreview.ViewModel.FeatureVM
         private void InitializeSelectedIndex()
         {
             // Set the SelectdIndex based on the driver value
-            int selectedOption = m_hostPreviewHelper.ScalingMode == FENRARIXTuringEnums.EScalingMode.CustomPaperSize
+            int selectedOptionIndex = m_hostPreviewHelper.ScalingMode == FENRARIXTuringEnums.EScalingMode.CustomPaperSize
                 ? m_hostPreviewHelper.GetSelectedOptionIndex(FeatureName)
                 : m_hostPreviewHelper.GetSelectedOptionIndex("PageScalingPercentage");
 
             // The driver keeps the chosen option under "PageScaling" only in custom paper size
             // mode; in any other mode it is read from "PageScalingPercentage". The match is on the
             // option's Index, not its position in the list.
-            var firstSelectedOption = OptionList.FirstOrDefault(opt => opt.Index.Equals(selectedOption));
+            var firstSelectedOption = OptionList.FirstOrDefault(opt => opt.Index.Equals(selectedOptionIndex));
             // SelectedIndex is set before SelectedOption, and a changed index is also written back
             // to the driver through the setter.
             SelectedIndex = OptionList.IndexOf(firstSelectedOption);

@@ -51,7 +51,7 @@ namespace HostPreview.ViewModel.Managers
         /// </summary>
         public void UpdateFeatures(PreviewVM preview, UserControl usercontrol)
         {
-            var logger = new StringBuilder(string.Empty + Environment.NewLine);
+            var summary = new StringBuilder(string.Empty + Environment.NewLine);
             // Features update in the order they were added; an exception from one stops the loop
             // before anything is logged.
             foreach (var feature in m_listOfFeatures)
@@ -60,16 +60,16 @@ namespace HostPreview.ViewModel.Managers
                 // A feature left with no selected option is logged as "Not available feature".
                 var opt = (feature.SelectedOption != null) ? feature.SelectedOption.ToString() : "Not available feature";
 
-                logger.Append("\tFeature: " + feature.FeatureName + " --> Selected Option: " + opt + Environment.NewLine);
+                summary.Append("\tFeature: " + feature.FeatureName + " --> Selected Option: " + opt + Environment.NewLine);
             }
             var fileLogger = ServiceLocator.Get<AppServices.Log.ILoggerService>();
             // The summary is written as one entry with one indented line per feature.
-            fileLogger.Info("Values selected from driver : " + logger);
+            fileLogger.Info("Values selected from driver : " + summary);
 
-            var previewHelper = ServiceLocator.Get<IRenderingService>();
+            var renderingService = ServiceLocator.Get<IRenderingService>();
             // Taken off first, so an update that runs again hooks the preview only once.
-            previewHelper.RenderizeImageCompleted -= preview.OnRenderizeImageCompleted;
-            previewHelper.RenderizeImageCompleted += preview.OnRenderizeImageCompleted;
+            renderingService.RenderizeImageCompleted -= preview.OnRenderizeImageCompleted;
+            renderingService.RenderizeImageCompleted += preview.OnRenderizeImageCompleted;
             // The callback is marshalled to the UI thread because it sets DataContext and
             // IsEnabled on the control; the control is only enabled once rendering calls it back.
             preview.Renderize(

@@ -803,19 +803,19 @@ namespace HostPreview.ViewModel.Preview
 
         private void UpdateClipping()
         {
-            var paperClip = (EInputBin)m_helper.GetSelectedOptionIndex("JobInputBin");
+            var inputBin = (EInputBin)m_helper.GetSelectedOptionIndex("JobInputBin");
             // For roll-type input bins the cutter is forced to multi-page and the vertical cutter,
             // crop lines and blank-area marks are turned off, whatever the options say.
-            bool roll = EInputBin.Roll == paperClip || EInputBin.Perfed == paperClip || EInputBin.TangentialRoll == paperClip;
+            bool roll = EInputBin.Roll == inputBin || EInputBin.Perfed == inputBin || EInputBin.TangentialRoll == inputBin;
 
             ECutter cutter = roll ? ECutter.MultiPage : (ECutter)m_helper.GetSelectedOptionIndex("JobEnableAutoCutter");
             EOnOff verticalCutter = roll ? EOnOff.Off : (EOnOff)m_helper.GetSelectedOptionIndex("JobEnableVerticalCutter");
             EOnOff cuttingLines = roll ? EOnOff.Off : (EOnOff)m_helper.GetSelectedOptionIndex("JobEnableCropLines");
-            EOnOff rbaO = roll || !m_rbaOn ? EOnOff.Off : EOnOff.On;
+            EOnOff removeBlankAreas = roll || !m_rbaOn ? EOnOff.Off : EOnOff.On;
             ClippingAndMarginManager manager = new ClippingAndMarginManager();
             // Clip and margin areas are built against the roll item, so the roll must exist before
             // this is called.
-            manager.AddClipAndMarginAreas(m_roll, m_jobMarginsLayout, PrinterMargin, m_helper.IsPDF, cutter, verticalCutter, cuttingLines, rbaO, m_rotate);
+            manager.AddClipAndMarginAreas(m_roll, m_jobMarginsLayout, PrinterMargin, m_helper.IsPDF, cutter, verticalCutter, cuttingLines, removeBlankAreas, m_rotate);
         }
 
         private void UpdateDimensionsAfterTransform(System.Windows.Media.Imaging.BitmapSource bitmap, double newWidth, double newHeight)
@@ -842,9 +842,9 @@ namespace HostPreview.ViewModel.Preview
         {
             // True when a margins layout is selected; margins are added only for PDF jobs or with
             // blank-area removal on.
-            var marginsLayoutOff = EMarginsLayout.Off != m_jobMarginsLayout;
+            var marginsLayoutOn = EMarginsLayout.Off != m_jobMarginsLayout;
             // Two margins are added, one at the top and one at the bottom.
-            double marginHeightSize = marginsLayoutOff && (m_helper.IsPDF || m_rbaOn) ? 2 * PrinterMargin : 0;
+            double marginHeightSize = marginsLayoutOn && (m_helper.IsPDF || m_rbaOn) ? 2 * PrinterMargin : 0;
             return measure + marginHeightSize;
         }
 
@@ -879,11 +879,11 @@ namespace HostPreview.ViewModel.Preview
             if (m_helper.IsPDF && m_scaleValue == 100)
             {
                 bool noMarginLayout = m_jobMarginsLayout == EMarginsLayout.Off;
-                bool noMarginNoRba = noMarginLayout && m_rbaOn;
-                bool marginRba = !noMarginLayout && !m_rbaOn;
+                bool noMarginWithRba = noMarginLayout && m_rbaOn;
+                bool marginWithoutRba = !noMarginLayout && !m_rbaOn;
 
                 // True when exactly one of "no margins layout" and "blank-area removal on" holds.
-                return noMarginNoRba || marginRba;
+                return noMarginWithRba || marginWithoutRba;
             }
             return false;
         }
