@@ -17,6 +17,7 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Controls;
+using ZalroRia.FENRARIXTuringMedias.FENRARIXTuringEnums;
 
 namespace HostPreview.ViewModel
 {
@@ -199,7 +200,7 @@ namespace HostPreview.ViewModel
             if (e.PropertyName.Equals("RBADocumentSize"))
             {
                 var passthrough   = m_helper.IsPassthrough;
-                bool isOversize = m_helper.GetSelectedOptionIndex("JobMarginsLayout") == 2;
+                bool isOversize = m_helper.GetSelectedOptionIndex("JobMarginsLayout") == (int)EMarginsLayout.kOversize;
                 (Settings.DocumentSize as MediaSizeViewModel).SelectedOption = new MediaSizeOptionViewModel(Settings.DocumentSize.FeatureName, string.Empty, passthrough, isOversize, true, Preview.RBADocumentSize);
             }
         }

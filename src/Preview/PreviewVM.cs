@@ -680,7 +680,7 @@ namespace HostPreview.ViewModel.Preview
             m_fitToMeasures = m_helper.FitToDocumentMeasures;
             m_isFittingToPercentage = m_helper.ScalingMode == EScalingMode.FitToPercentage;
             // Option index 1 is taken as blank-area removal on; any other index counts as off.
-            m_rbaOn = (1 == m_helper.GetSelectedOptionIndex("PageRemoveBlankAreas"));
+            m_rbaOn = ((int)EOnOff.On == m_helper.GetSelectedOptionIndex("PageRemoveBlankAreas"));
             m_jobMarginsLayout = (EMarginsLayout)m_helper.GetSelectedOptionIndex("JobMarginsLayout");
 
             int scalingPercentage = m_helper.GetSelectedOptionIndex("PageScalingPercentage");
