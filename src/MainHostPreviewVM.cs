@@ -207,10 +207,10 @@ namespace HostPreview.ViewModel
 
         private void Update()
         {
-            Application.Current.Dispatcher?.Invoke((Action)(() =>
+            Application.Current.Dispatcher?.Invoke(() =>
             {
                 FeatureManager.Instance.UpdateFeatures(Preview, m_usercontrol);
-            }));
+            });
         }
 
         #region Named Pipes

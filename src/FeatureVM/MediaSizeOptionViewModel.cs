@@ -90,7 +90,7 @@ namespace HostPreview.ViewModel.FeatureVM
             string width = isMetric ? UnitsHelper.MicronsToMm(measures.Item1).ToString() : UnitsHelper.MicronsToInches(measures.Item1).ToString();
             string height = isMetric ? UnitsHelper.MicronsToMm(measures.Item2).ToString() : UnitsHelper.MicronsToInches(measures.Item2).ToString();
             string units = isMetric ? ServiceLocator.Get<ILocalizationService>().LocalizeFeatureName("MM") : ServiceLocator.Get<ILocalizationService>().LocalizeFeatureName("INCHES");
-            return string.Format((IFormatProvider)CultureInfo.CurrentUICulture, ServiceLocator.Get<ILocalizationService>().LocalizeFeatureName("MEDIA_SIZE_VALUE"), width, height, units);
+            return string.Format(CultureInfo.CurrentUICulture, ServiceLocator.Get<ILocalizationService>().LocalizeFeatureName("MEDIA_SIZE_VALUE"), width, height, units);
         }
         #endregion
     }

@@ -149,8 +149,7 @@ namespace HostPreview.ViewModel.FeatureVM
             }
             catch (ArgumentNullException argumentNullException)
             {
-                var exceptionService = ServiceLocator.Get<IExceptionService>();
-                exceptionService.TraceAndThrow(argumentNullException);
+                ServiceLocator.Get<IExceptionService>().TraceAndThrow(argumentNullException);
             }
             // Runs after the list is rebuilt because the saved index is only meaningful against
             // the current options.

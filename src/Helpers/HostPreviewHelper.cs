@@ -316,8 +316,7 @@ namespace HostPreview.ViewModel.Helpers
         /// </summary>
         public void ChargeRollOptions(INamedPipeMessage<object> content)
         {
-            var intInputBin = new internal_SourceData();
-            intInputBin = (internal_SourceData)Marshal.PtrToStructure((IntPtr)content.Content, typeof(internal_SourceData));
+            var intInputBin = (internal_SourceData)Marshal.PtrToStructure((IntPtr)content.Content, typeof(internal_SourceData));
             var source = intInputBin.ToSourceData();
 
             if (source.isReady) { ServiceLocator.Get<ILoggerService>().Info("Input Bin received from driver: " + source); }

@@ -6,7 +6,6 @@ namespace HostPreview.ViewModel.Managers
     using FENRARIXTuringEnums = ZalroRia.FENRARIXTuringMedias.FENRARIXTuringEnums;
     using System.Linq;
     using System.Windows;
-    using Common;
     using Interfaces;
     using Preview;
 
@@ -53,7 +52,7 @@ namespace HostPreview.ViewModel.Managers
                 .ForEach(item => roll.Children.Remove(item));
 
             var page = (PreviewItemVM)roll.Children.FirstOrDefault(item => item.Name.CompareTo("Image") == 0);
-            var printArea = (PreviewItemVM)roll;
+            var printArea = roll;
             // With no "Image" child nothing is added, though the old clipping items have already
             // been removed.
             if (page == null)

@@ -649,7 +649,7 @@ namespace HostPreview.ViewModel.Preview
         /// </summary>
         /// <param name="args">The event args that will be used</param>
         /// <param name="initialImage">Image after rendering</param>
-        public void OnRenderizeImageCompleted(HostPreview.Rendering.Events.RenderizationEventArgs args, System.Windows.Media.Imaging.BitmapSource initialImage)
+        public void OnRenderizeImageCompleted(HostPreview.Rendering.Events.RenderizationEventArgs args, BitmapSource initialImage)
         {
             // Incomplete or imageless renders are ignored, leaving the previous state as it was.
             if (!args.IsCompleted || initialImage == null)
@@ -818,7 +818,7 @@ namespace HostPreview.ViewModel.Preview
             manager.AddClipAndMarginAreas(m_roll, m_jobMarginsLayout, PrinterMargin, m_helper.IsPDF, cutter, verticalCutter, cuttingLines, removeBlankAreas, m_rotate);
         }
 
-        private void UpdateDimensionsAfterTransform(System.Windows.Media.Imaging.BitmapSource bitmap, double newWidth, double newHeight)
+        private void UpdateDimensionsAfterTransform(BitmapSource bitmap, double newWidth, double newHeight)
         {
             // A roll height of zero means the roll follows the image height plus margins; a set
             // height stays fixed.
