@@ -120,7 +120,7 @@ namespace HostPreview.ViewModel.FeatureVM
                 // option selected, writes nothing.
                 if (value >= 0)
                 {
-                    m_helper.SetSelectedOptionForFeature(OptionList[value].Index, FeatureName, EScalingMode.Unknown);
+                    m_helper.SetSelectedOptionForFeature(OptionList[value].Index, FeatureName, EScalingMode.NotUsed);
                 }
             }
         }

@@ -26,7 +26,7 @@ namespace HostPreview.ViewModel.FeatureVM
         /// <param name="optionName">Option Value (ex. Letter(11x 8.5"))</param>
         /// <param name="width">Width of media size</param>
         /// <param name="height">Height of media size</param>
-        public PaperSizeOptionViewModel(string optionName, int width, int height, int indexDictionary, EScalingMode scalingMode = EScalingMode.kScalingNone)
+        public PaperSizeOptionViewModel(string optionName, int width, int height, int indexDictionary, EScalingMode scalingMode = EScalingMode.NotUsed)
         {
             if (string.IsNullOrEmpty(optionName))
             {

@@ -173,11 +173,11 @@ namespace HostPreview.ViewModel.FeatureVM
         private void InitializeSelectedIndex()
         {
             // Set the SelectdIndex based on the driver value
-            int selectedOptionIndex = m_hostPreviewHelper.ScalingMode == FENRARIXTuringEnums.EScalingMode.CustomPaperSize
+            int selectedOptionIndex = m_hostPreviewHelper.ScalingMode == FENRARIXTuringEnums.EScalingMode.FitToPaper
                 ? m_hostPreviewHelper.GetSelectedOptionIndex(FeatureName)
                 : m_hostPreviewHelper.GetSelectedOptionIndex("PageScalingPercentage");
 
-            // The driver keeps the chosen option under "PageScaling" only in custom paper size
+            // The driver keeps the chosen option under "PageScaling" only in fit-to-paper
             // mode; in any other mode it is read from "PageScalingPercentage". The match is on the
             // option's Index, not its position in the list.
             var firstSelectedOption = OptionList.FirstOrDefault(opt => opt.Index.Equals(selectedOptionIndex));

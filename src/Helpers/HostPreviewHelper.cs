@@ -362,10 +362,10 @@ namespace HostPreview.ViewModel.Helpers
 
             // Manual fit-to sizes use the measures sent by the driver; named sizes use the table
             // dimensions.
-            if (m_featureValues.ScalingMode == EScalingMode.FitTo)
+            if (m_featureValues.ScalingMode == EScalingMode.FitToPaper)
             {
                 var scaling = (EMediaSize)scalingPercentageIndex;
-                var manualSize = scaling == EMediaSize.Manual;
+                var manualSize = scaling == EMediaSize.MEDIA_SIZE_NONE_USER;
                 var paperSize = FeatureOptionDictionary.DocumentSize[scaling];
                 retValue.paperSizeFitToHeight = manualSize ? (int)FitToDocumentMeasures.Item2 : paperSize.PaperHeight;
                 retValue.paperSizeFitToWidth = manualSize ? (int)FitToDocumentMeasures.Item1 : paperSize.PaperWidth;
@@ -452,7 +452,7 @@ namespace HostPreview.ViewModel.Helpers
         {
             var turingValueForCopies = 1;
 
-            if (m_featureValues.Copies == EOnOff.ON)
+            if (m_featureValues.Copies == EOnOff.On)
             {
                 turingValueForCopies = m_printPreviewData.numberOfCopies;
             }
@@ -466,7 +466,7 @@ namespace HostPreview.ViewModel.Helpers
             // index do not fail.
             if (FeatureOptionDictionary.DocumentSize.ContainsKey(m_featureValues.MediaSize))
             {
-                if (m_featureValues.ScalingMode == EScalingMode.FitTo)
+                if (m_featureValues.ScalingMode == EScalingMode.FitToPaper)
                 {
                     m_featureDictionary.Add("PageScaling", (int)m_printPreviewData.fitToPaperName);
                 }

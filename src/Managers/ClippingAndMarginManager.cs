@@ -43,7 +43,7 @@ namespace HostPreview.ViewModel.Managers
                                           FENRARIXTuringEnums.EOnOff showVerticalCutter = FENRARIXTuringEnums.EOnOff.Off,
                                           FENRARIXTuringEnums.EOnOff showCropLines = FENRARIXTuringEnums.EOnOff.Off,
                                           FENRARIXTuringEnums.EOnOff removeBlankAreas = FENRARIXTuringEnums.EOnOff.Off,
-                                          FENRARIXTuringEnums.ERotate rotation = FENRARIXTuringEnums.ERotate.Off)
+                                          FENRARIXTuringEnums.ERotate rotation = FENRARIXTuringEnums.ERotate.RotateOff)
         {
             var drawingWidth = 0.0;
             // Items made by an earlier call are removed first so repeated calls do not stack

@@ -678,7 +678,7 @@ namespace HostPreview.ViewModel.Preview
             m_rollWidth = m_rollWidth > 0 ? m_rollWidth : PrinterPlatenWidth; // if roll was not set we put as long as printer's width
             m_scaleValue = m_helper.GetSelectedOptionIndex("PageScaling");
             m_fitToMeasures = m_helper.FitToDocumentMeasures;
-            m_isFittingToPercentage = m_helper.ScalingMode == EScalingMode.FitToPercentage;
+            m_isFittingToPercentage = m_helper.ScalingMode == EScalingMode.Percentage;
             // Option index 1 is taken as blank-area removal on; any other index counts as off.
             m_rbaOn = ((int)EOnOff.On == m_helper.GetSelectedOptionIndex("PageRemoveBlankAreas"));
             m_jobMarginsLayout = (EMarginsLayout)m_helper.GetSelectedOptionIndex("JobMarginsLayout");

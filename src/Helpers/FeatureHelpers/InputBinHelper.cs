@@ -77,7 +77,7 @@ namespace HostPreview.ViewModel.Helpers.FeatureHelpers
                 switch (source.sourceType)
                 {
                     case EBidiInputBinType.BIDI_LOADED:
-                        inputBinIndex = EInputBin.Helicoidal_Large_Autoload;
+                        inputBinIndex = EInputBin.kRoll1;
                         // A loaded roll that is not ready or reports no size falls back to the
                         // document size.
                         var lWidth = source.isReady && source.width > 0 ? source.width : (int)m_helper.DocumentMeasures.Item1;
@@ -87,7 +87,7 @@ namespace HostPreview.ViewModel.Helpers.FeatureHelpers
                         break;
                     case EBidiInputBinType.BIDI_SHEETFEEDER:
                         var hasSheetFeeder = ServiceLocator.Get<IPrintCapabilities>().OptionExists("JobInputBin", "SheetFeeder");
-                        inputBinIndex = hasSheetFeeder ? EInputBin.SheetFeeder : EInputBin.Opaque_Sheet_Loaded;
+                        inputBinIndex = hasSheetFeeder ? EInputBin.kOpenSlot : EInputBin.kTray1;
                         // Without a sheet feeder option the fallback is the maximum tray size
                         // rather than the document size.
                         var sWidth =  source.isReady && source.width > 0 ? source.width : (hasSheetFeeder ? (int)m_helper.DocumentMeasures.Item1 : MaximumTrayWidth);
@@ -123,22 +123,22 @@ namespace HostPreview.ViewModel.Helpers.FeatureHelpers
             {
                 case 0:
                     m_rollIndex++;
-                    return EInputBin.Helicoidal_Extra_Large_1;
+                    return EInputBin.kRoll2;
                 case 1:
                     m_rollIndex++;
-                    return EInputBin.Helicoidal_Extra_Large_2;
+                    return EInputBin.kRoll3;
                 case 2:
                     m_rollIndex++;
-                    return EInputBin.Helicoidal_Extra_Large_3;
+                    return EInputBin.kRoll4;
                 case 3:
                     m_rollIndex++;
-                    return EInputBin.Helicoidal_Extra_Large_4;
+                    return EInputBin.kRoll5;
                 case 4:
                     m_rollIndex++;
-                    return EInputBin.Helicoidal_Extra_Large_5;
+                    return EInputBin.kRoll6;
                 default:
                     m_rollIndex++;
-                    return EInputBin.Helicoidal_Extra_Large_6;
+                    return EInputBin.kRoll7;
             }
         }
 

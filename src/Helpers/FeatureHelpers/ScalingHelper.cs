@@ -52,9 +52,9 @@ namespace HostPreview.ViewModel.Helpers.FeatureHelpers
                 int docHeight = Convert.ToInt32((m_helper.DocumentMeasures.Item1 * percentageNumber) / 100.0);
                 int docWidth = Convert.ToInt32((m_helper.DocumentMeasures.Item2 * percentageNumber) / 100.0);
 
-                // Fit options pass height before width, but the fit-to-paper options below pass
+                // Percentage options pass height before width, but the fit-to-paper options below pass
                 // width before height.
-                PaperSizeOptionViewModel paper = new PaperSizeOptionViewModel(scalePercentage, docHeight, docWidth, percentageNumber, FENRARIXTuringEnums.EScalingMode.Fit);
+                PaperSizeOptionViewModel paper = new PaperSizeOptionViewModel(scalePercentage, docHeight, docWidth, percentageNumber, FENRARIXTuringEnums.EScalingMode.Percentage);
 
                 localOptions.Add(paper);
             }

@@ -1,19 +1,12 @@
 namespace ZalroRia.FENRARIXTuringMedias.FENRARIXTuringEnums
 {
-    // The values of the job settings coded in the Turing string. Names that stand for one thing
-    // share one value.
+    // The values of the job settings coded in the Turing string.
 
     public enum EScalingMode
     {
         NotUsed = 0,
-        kScalingNone = NotUsed,
-        Unknown = NotUsed,
         Percentage = 1,
-        FitToPercentage = Percentage,
-        Fit = Percentage,
-        FitTo = 2,
-        FitToPaper = FitTo,
-        CustomPaperSize = FitTo
+        FitToPaper = 2
     }
 
     public enum EMediaSize
@@ -34,8 +27,7 @@ namespace ZalroRia.FENRARIXTuringMedias.FENRARIXTuringEnums
         /// <summary>
         /// The user's custom size.
         /// </summary>
-        MEDIA_SIZE_NONE_USER,
-        Manual = MEDIA_SIZE_NONE_USER
+        MEDIA_SIZE_NONE_USER
     }
 
     public enum EInputBin
@@ -43,23 +35,14 @@ namespace ZalroRia.FENRARIXTuringMedias.FENRARIXTuringEnums
         kAutoSelect,
         kManual,
         kTray1,
-        Opaque_Sheet_Loaded = kTray1,
         kOpenSlot,
-        SheetFeeder = kOpenSlot,
         kRoll1,
-        Helicoidal_Large_Autoload = kRoll1,
         kRoll2,
-        Helicoidal_Extra_Large_1 = kRoll2,
         kRoll3,
-        Helicoidal_Extra_Large_2 = kRoll3,
         kRoll4,
-        Helicoidal_Extra_Large_3 = kRoll4,
         kRoll5,
-        Helicoidal_Extra_Large_4 = kRoll5,
         kRoll6,
-        Helicoidal_Extra_Large_5 = kRoll6,
         kRoll7,
-        Helicoidal_Extra_Large_6 = kRoll7,
         Roll,
         Perfed,
         TangentialRoll
@@ -68,7 +51,6 @@ namespace ZalroRia.FENRARIXTuringMedias.FENRARIXTuringEnums
     public enum ERotate
     {
         RotateOff,
-        Off = RotateOff,
         Rotate90,
         Rotate180,
         Rotate270
@@ -77,8 +59,7 @@ namespace ZalroRia.FENRARIXTuringMedias.FENRARIXTuringEnums
     public enum EOnOff
     {
         Off,
-        On,
-        ON = On
+        On
     }
 
     public enum ECutter
