@@ -234,8 +234,8 @@ namespace HostPreview.ViewModel.Managers
                 // it starts after X 0.
                 if (showVerticalCutter)
                 {
-                    var showVertical = imageArea.BottomRight.X < printerArea.BottomRight.X;
-                    page.ShowRightVTrimmer = showVertical;
+                    var showRight = imageArea.BottomRight.X < printerArea.BottomRight.X;
+                    page.ShowRightVTrimmer = showRight;
 
                     var showLeft = imageArea.X > printerArea.X;
                     page.ShowLeftVTrimmer = showLeft;
@@ -244,8 +244,8 @@ namespace HostPreview.ViewModel.Managers
 
             if (showCropLines)
             {
-                var showVertical = imageArea.BottomRight.X < printerArea.BottomRight.X;
-                page.ShowRightCuttingLine = showVertical;
+                var showRight = imageArea.BottomRight.X < printerArea.BottomRight.X;
+                page.ShowRightCuttingLine = showRight;
 
                 var showLeft = imageArea.X > printerArea.X;
                 page.ShowLeftCuttingLine = showLeft;
